@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class ShopPopupOpener : MonoBehaviour
+{
+	/// <summary>
+	/// Turns the "/UnitCamera" camera on or off, so the 3D unit view can be hidden behind the shop
+	/// popup; does nothing if the object is missing.
+	/// </summary>
+	public void SetUniCameraActive( bool active )
+	{		
+		GameObject uicameraObject = GameObject.Find("/UnitCamera");
+		if( null == uicameraObject )
+			return;
+		
+		Camera uiCamera = uicameraObject.GetComponent<Camera>();
+		uiCamera.enabled = active;
+	}	
+}
