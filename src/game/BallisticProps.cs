@@ -2,7 +2,7 @@ using d2;
 
 namespace game
 {
-    public class BallisticProps : Props {
+    public class BallisticProps : Props, System.IDisposable {
 		public Damage _damageObj;
 		
 		public bool _immediate;
@@ -11,6 +11,11 @@ namespace game
 		public BALLISTIC_ANGLE _angle = BALLISTIC_ANGLE.QUARTER;
 
 		public BallisticProps() {
+		}
+		
+		// Pool<BallisticProps>.Destroy: a pooled instance keeps no attacker's Damage.
+		public void Dispose() {
+			_damageObj = null;
 		}
 		
 		public void Init(UID uid, Damage damageObj, int speed, int radius, int firePosHeight, 

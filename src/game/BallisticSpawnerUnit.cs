@@ -12,7 +12,7 @@ namespace game
 		}
 		
 		public static BaseUnit Create() {
-			return Pool<BallisticSpawnerUnit>.Instance.Acquire();
+			return Pool<BallisticSpawnerUnit>.Instantiate();
 		}
 		
 		public override void Init(int id, Vector pos, SIDE side, Props props, IUnitView view) {
@@ -70,7 +70,7 @@ namespace game
 			bool immediate = _firePosDistance > _pos.Distance(_targetPos2);
 			// Ownership of the pooled props passes to the shell, which releases them in its
 			// DestroyUnit. Mortars fly the full arc and all others the half arc.
-			BallisticProps prop = Pool<BallisticProps>.Instance.Acquire();
+			BallisticProps prop = Pool<BallisticProps>.Instantiate();
 			prop.Init(_props._deploy, _damage, _props._muzzleVelocity, _props._radius, _props._firePosHeight, _targetPos2, immediate, _props._uid == UID.U_Mortar ? BALLISTIC_ANGLE.FULL : BALLISTIC_ANGLE.HALF);
 	
 			GameLogic.EnqueueCreateUnit(_props._deploy, _side, prop, _firePos);
@@ -81,7 +81,7 @@ namespace game
 		protected override void DestroyUnit() {
 			DestroyBase();
 			
-			Pool<BallisticSpawnerUnit>.Instance.Release(this);
+			Pool<BallisticSpawnerUnit>.Destroy(this);
 		}
 	}
 }

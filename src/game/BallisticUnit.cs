@@ -20,7 +20,7 @@ namespace game
 		}
 		
 		public static BaseUnit Create() {
-			return Pool<BallisticUnit>.Instance.Acquire();
+			return Pool<BallisticUnit>.Instantiate();
 		}
 		
 		/// <summary>
@@ -127,8 +127,8 @@ namespace game
 			
 			// Releases the props the spawner acquired as well as this unit. Neither may be used
 			// after this.
-			Pool<BallisticProps>.Instance.Release((BallisticProps)_props);
-			Pool<BallisticUnit>.Instance.Release(this);
+			Pool<BallisticProps>.Destroy((BallisticProps)_props);
+			Pool<BallisticUnit>.Destroy(this);
 		}
 		
 	}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Work posted to GameManager and run on its next frame.
+/// </summary>
+public interface IGameTask
+{
+	void Do();
+}

@@ -1,0 +1,112 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using game;
+
+public class GameSceneTests
+{
+	// n units of uid in a row 4 units behind the front line; the up side's is mirrored by the game.
+	static List<UnitInfo> Army(UID uid, int n)
+	{
+		var list = new List<UnitInfo>();
+		for (int i = 0; i < n; i++)
+			list.Add(new UnitInfo(uid, new d2.Vector(i * 300, -400)));
+		return list;
+	}
+
+	static Text Ui(string name)
+	{
+		return GameObject.Find("Canvas/" + name).GetComponent<Text>();
+	}
+
+	// A scene object made from a prefab, named as Unity names clones or as the prefab.
+	static GameObject Clone(string name)
+	{
+		return GameObject.Find(name + "(Clone)") ?? GameObject.Find(name);
+	}
+
+	// Plays a match in the Game scene until its result shows.
+	static string Play(GAME_MODE mode, List<UnitInfo> down, List<UnitInfo> up)
+	{
+		MatchInfo.Down.Init(PLAYER_MODE.AI, 0, "down", 10, NATION.USA, down);
+		MatchInfo.Up.Init(PLAYER_MODE.AI, 1, "up", 10, NATION.GER, up);
+		MatchInfo.Setting(mode, SIDE.DOWN);
+		Host.Load("Game");
+		Assert.True(Host.RunUntil(() => Ui("EndText").enabled, 20000));
+		return Ui("EndText").text;
+	}
+
+	[Fact]
+	public void LevelWinUnlocksNextLevelPaysGemsOnceAndStopsTheLoop()
+	{
+		Host.Boot();
+		Assert.Equal("YOU WIN", Play(GAME_MODE.LEVEL, Army(UID.U_Sherman, 2), Army(UID.G_Rifle, 1)));
+		Assert.Equal(2, GameData.GetLastLevel());
+		Host.Step(5);
+		Assert.NotNull(Object.FindObjectOfType<WinPopup>());
+		Assert.Equal(GemTable.GetLevelWin(), GameData.GetGem());
+		int frame = GameLogic.Frame;
+		Host.Step(20);
+		// GameTaskEnd reached SetMatchEnd: no more logic frames, no second reward.
+		Assert.Equal(frame, GameLogic.Frame);
+		Assert.Equal(GemTable.GetLevelWin(), GameData.GetGem());
+	}
+
+	[Fact]
+	public void ReplayedOlderLevelUnlocksNothing()
+	{
+		Host.Boot();
+		GameData.SetLastLevel(3);
+		Assert.Equal("YOU WIN", Play(GAME_MODE.LEVEL, Army(UID.U_Sherman, 1), Army(UID.G_Rifle, 0)));
+		Assert.Equal(3, GameData.GetLastLevel());
+	}
+
+	[Fact]
+	public void LevelLossUnlocksNothing()
+	{
+		Host.Boot();
+		Assert.Equal("YOU LOSE", Play(GAME_MODE.LEVEL, Army(UID.G_Rifle, 0), Army(UID.U_Sherman, 1)));
+		Assert.Equal(1, GameData.GetLastLevel());
+	}
+
+	[Theory]
+	[InlineData(1, 0, "LEFT WIN")]
+	[InlineData(0, 1, "RIGHT WIN")]
+	public void CustomMatchNamesTheSideAndPaysNoGems(int down, int up, string result)
+	{
+		Host.Boot();
+		Assert.Equal(result, Play(GAME_MODE.CUSTOM, Army(UID.U_Sherman, down), Army(UID.U_Sherman, up)));
+		Host.Step(5);
+		Assert.Equal(0, GameData.GetGem());
+	}
+
+	[Theory]
+	[InlineData(1, 0, "DOWN WIN")]
+	[InlineData(0, 1, "UP WIN")]
+	// Both sides at zero on the same frame.
+	[InlineData(0, 0, "DRAW")]
+	public void PvPMatchEnds(int down, int up, string result)
+	{
+		Host.Boot();
+		Assert.Equal(result, Play(GAME_MODE.PVP, Army(UID.U_Sherman, down), Army(UID.U_Sherman, up)));
+	}
+
+	[Fact]
+	public void TacticsTestHoldsThePlayerAndAdvancesTheOther()
+	{
+		Host.Boot();
+		new GameObject("Tester").AddComponent<TacticsTest>().StartTacticsTest();
+		Host.Step();
+		Assert.NotNull(Clone("Building01"));
+		// Past the intro (75 logic frames, 2 steps each).
+		Host.Step(160);
+		Transform sherman = Object.FindObjectOfType<VehicleTurretController>().transform;
+		Vector3 shermanPos = sherman.position;
+		Transform rifle = Clone("G_Rifle").transform;
+		float rifleZ = rifle.position.z;
+		Host.Step(40);
+		Assert.Equal(shermanPos, sherman.position);
+		Assert.True(rifle.position.z < rifleZ);
+	}
+}
