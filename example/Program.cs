@@ -1,10 +1,8 @@
 // The example: plays the levels as a player would, from the lobby to the result, with the host
 // doing the engine's part.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using game;
 
 public static class Program
 {
@@ -36,29 +34,24 @@ public static class Program
 		LobbyUI ui = LobbyUI.Instance;
 		Console.WriteLine("Level " + level + ", budget " + lobby.MaxMoney);
 
-		// Picks each of the player's cards in turn and taps a free spot of its zone, until none
-		// is affordable; locked cards cannot be selected.
-		List<UID> cards = new List<UID>();
-		foreach (UID uid in Enum.GetValues(typeof(UID)))
-		{
-			if (uid.ToString().StartsWith(VIEW_CONSTANT.NATION_PREFIXES[ui.nation]) && uid.Check())
-			{
-				cards.Add(uid);
-			}
-		}
+		// Clicks each of the player's cards in turn and taps a free spot of its zone, as long as a
+		// card is neither locked nor greyed out for want of money.
 		float x = -12.0f;
 		for (bool placed = true; placed; )
 		{
 			placed = false;
-			foreach (UID uid in cards)
+			for (int i = 0; GameObject.Find("LobbyUI/Unit" + i) != null; i++)
 			{
-				ui.Select(uid);
-				if (ui.Selected != uid || Stat.Get(uid)._coin > lobby.CurrentMoney)
+				Host.Step();
+				Transform card = GameObject.Find("LobbyUI/Unit" + i).transform;
+				Button button = card.Find("Button").GetComponent<Button>();
+				if (!button.interactable || card.Find("Lock").gameObject.activeSelf)
 				{
 					continue;
 				}
+				button.onClick.Invoke();
 				lobby.AddUnit(new Vector3(x, 0.0f, -8.0f));
-				Console.WriteLine("placed " + uid + " at x " + x + ", money left " + lobby.CurrentMoney);
+				Console.WriteLine("placed " + ui.Selected + " at x " + x + ", money left " + lobby.CurrentMoney);
 				x += 6.0f;
 				placed = true;
 			}
