@@ -84,12 +84,31 @@ public class GameSceneTests
 	[Theory]
 	[InlineData(1, 0, "DOWN WIN")]
 	[InlineData(0, 1, "UP WIN")]
-	// Both sides at zero on the same frame.
-	[InlineData(0, 0, "DRAW")]
 	public void PvPMatchEnds(int down, int up, string result)
 	{
 		Host.Boot();
 		Assert.Equal(result, Play(GAME_MODE.PVP, Army(UID.U_Sherman, down), Army(UID.U_Sherman, up)));
+	}
+
+	[Fact]
+	public void PvPDrawWhenBothSidesDieOnTheSameFrame()
+	{
+		Host.Boot();
+		Initializer.Init();
+		// Two rifles face to face, each killed by the other's first sure shot, fired on the same frame.
+		Props rifle = Stat.Get(UID.G_Rifle);
+		int hp = rifle._hp, accuracy = rifle._accuracy;
+		rifle._hp = 1;
+		rifle._accuracy = 100;
+		try
+		{
+			Assert.Equal("DRAW", Play(GAME_MODE.PVP, Army(UID.G_Rifle, 1), Army(UID.G_Rifle, 1)));
+		}
+		finally
+		{
+			rifle._hp = hp;
+			rifle._accuracy = accuracy;
+		}
 	}
 
 	[Fact]
