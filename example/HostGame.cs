@@ -118,6 +118,7 @@ public static partial class Host
 
 		GameObject manager = GmChild("GameManager", null);
 		manager.AddComponent<GameManager>();
+		manager.AddComponent<FPSDisplay>();
 		manager.AddComponent<Ricimi.PopupOpener>().popupPrefab = _winPopup;
 	}
 

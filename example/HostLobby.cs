@@ -152,6 +152,8 @@ public static partial class Host
 	static partial void BuildHome()
 	{
 		LbAdd<SceneLoader>("SceneLoader", null);
+		// The title's display model: a random tier-E unit.
+		LbAdd<UnitViewer>("UnitViewer", null);
 		GameObject bgm = LbObj("BGM", null);
 		bgm.tag = "BGM";
 		bgm.AddComponent<AudioSource>();
