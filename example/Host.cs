@@ -43,6 +43,16 @@ public static partial class Host
 		return done();
 	}
 
+	// A scene root, or a child of a prefab or scene object; under an asset it is made part of it
+	// before any component is added.
+	static GameObject Obj(string name, Transform parent)
+	{
+		GameObject obj = new GameObject(name);
+		if (parent != null)
+			obj.transform.SetParent(parent, false);
+		return obj;
+	}
+
 	private static void OnSceneLoaded(Scene scene, LoadSceneMode mode)
 	{
 		switch (scene.name)

@@ -12,15 +12,6 @@ public static partial class Host
 
 	static GameObject _winPopup;
 
-	// A child of a prefab or scene object; under an asset it is made part of it before any component.
-	static GameObject GmChild(string name, GameObject parent)
-	{
-		GameObject obj = new GameObject(name);
-		if (parent != null)
-			obj.transform.SetParent(parent.transform, false);
-		return obj;
-	}
-
 	static GameObject GmPrefab(string name)
 	{
 		return Resources.NewPrefab("Prefabs/" + name);
@@ -32,8 +23,8 @@ public static partial class Host
 		foreach (UID uid in new[] { UID.U_GreyHound, UID.U_Sherman, UID.G_Puma, UID.G_Sdkfz222 })
 		{
 			GameObject p = GmPrefab(uid.ToString());
-			GameObject turret = GmChild("Turret", p);
-			GmChild("FirePoint", turret);
+			GameObject turret = Obj("Turret", p.transform);
+			Obj("FirePoint", turret.transform);
 			p.AddComponent<VehicleTurretController>()._turretObj = turret;
 			p.AddComponent<Rebounder>()._target = turret.transform;
 		}
@@ -41,7 +32,7 @@ public static partial class Host
 		foreach (UID uid in new[] { UID.U_Mortar, UID.G_Pak40, UID.G_Rifle, UID.S_Rifle })
 		{
 			GameObject p = GmPrefab(uid.ToString());
-			GmChild("FirePoint", p);
+			Obj("FirePoint", p.transform);
 			VehicleController c = p.AddComponent<VehicleController>();
 			if (uid == UID.G_Rifle || uid == UID.S_Rifle)
 				c._ragdoll = uid.ToString().Substring(0, 2) + "RagdollA";
@@ -51,7 +42,7 @@ public static partial class Host
 		{
 			if (!uid.CheckPrefab() || uid.Check()) continue;
 			GameObject p = GmPrefab(uid.ToString());
-			GmChild("Tracer", p).AddComponent<TrailRenderer>();
+			Obj("Tracer", p.transform).AddComponent<TrailRenderer>();
 			if (uid == UID.CannonProjectile || uid == UID.RocketProjectile)
 				p.AddComponent<CannonProjectileController>();
 			else
@@ -78,45 +69,45 @@ public static partial class Host
 		foreach (string name in new[] { Str.G_RagdollA, Str.G_RagdollB, Str.U_RagdollA, Str.U_RagdollB, Str.S_RagdollA, Str.S_RagdollB })
 		{
 			GameObject p = GmPrefab(name);
-			GmChild("Body", p).AddComponent<Rigidbody>();
+			Obj("Body", p.transform).AddComponent<Rigidbody>();
 			p.AddComponent<RagDollController>();
 		}
 
 		GameObject crater = GmPrefab(Str.BombCrater);
-		GmChild("SpriteRenderer", crater).AddComponent<SpriteRenderer>();
+		Obj("SpriteRenderer", crater.transform).AddComponent<SpriteRenderer>();
 		crater.AddComponent<BombCraterController>();
 
 		// The result popup: the reward and ad panels that WinPopup fills.
 		_winPopup = Resources.NewPrefab(WinPopupPath);
-		GmChild("Gem", GmChild("RewardInfo", _winPopup)).AddComponent<Text>();
-		GameObject adInfo = GmChild("AdInfo", _winPopup);
-		GameObject adButton = GmChild("AdMovieButton", adInfo);
-		GmChild("Gem", adButton).AddComponent<Text>();
+		Obj("Gem", Obj("RewardInfo", _winPopup.transform).transform).AddComponent<Text>();
+		GameObject adInfo = Obj("AdInfo", _winPopup.transform);
+		GameObject adButton = Obj("AdMovieButton", adInfo.transform);
+		Obj("Gem", adButton.transform).AddComponent<Text>();
 		adButton.AddComponent<Button>();
-		GmChild("AdInfo2", _winPopup);
+		Obj("AdInfo2", _winPopup.transform);
 		_winPopup.AddComponent<WinPopup>();
 	}
 
 	static partial void BuildGame()
 	{
-		GameObject cam = GmChild("Main Camera", null);
+		GameObject cam = Obj("Main Camera", null);
 		cam.tag = "MainCamera";
 		cam.transform.position = new Vector3(0, 40, -45);
 		cam.transform.rotation = Quaternion.Euler(50, 0, 0);
 		cam.AddComponent<Camera>();
 		cam.AddComponent<CameraShake>();
 
-		GmChild("MapLoader", null).AddComponent<MapLoader>();
+		Obj("MapLoader", null).AddComponent<MapLoader>();
 
 		// GameUI's canvas; the popup opens under it.
-		GameObject canvas = GmChild("Canvas", null);
+		GameObject canvas = Obj("Canvas", null);
 		foreach (string name in new[] { "Message", "Score", "EndText" })
-			GmChild(name, canvas).AddComponent<Text>();
-		GmChild("DownFlag", canvas).AddComponent<Image>();
-		GmChild("UpFlag", canvas).AddComponent<Image>();
+			Obj(name, canvas.transform).AddComponent<Text>();
+		Obj("DownFlag", canvas.transform).AddComponent<Image>();
+		Obj("UpFlag", canvas.transform).AddComponent<Image>();
 		canvas.AddComponent<GameUI>();
 
-		GameObject manager = GmChild("GameManager", null);
+		GameObject manager = Obj("GameManager", null);
 		manager.AddComponent<GameManager>();
 		manager.AddComponent<FPSDisplay>();
 		manager.AddComponent<Ricimi.PopupOpener>().popupPrefab = _winPopup;

@@ -8,23 +8,15 @@ public static partial class Host
 	// Shop items: sku, gems.
 	public static readonly (string sku, int gems)[] GemProducts = { ("gem_100", 100), ("gem_550", 550), ("gem_1200", 1200) };
 
-	static GameObject LbObj(string name, Transform parent)
-	{
-		GameObject obj = new GameObject(name);
-		if (parent != null)
-			obj.transform.SetParent(parent, false);
-		return obj;
-	}
-
 	static T LbAdd<T>(string name, Transform parent) where T : Component
 	{
-		return LbObj(name, parent).AddComponent<T>();
+		return Obj(name, parent).AddComponent<T>();
 	}
 
 	// A toast window with its "Text", hidden until it shows a message.
 	static void LbToast(Transform parent)
 	{
-		GameObject toast = LbObj("ToastWindow", parent);
+		GameObject toast = Obj("ToastWindow", parent);
 		LbAdd<Text>("Text", toast.transform);
 		toast.AddComponent<PopupMessage>();
 		toast.SetActive(false);
@@ -32,7 +24,7 @@ public static partial class Host
 
 	static void LbCamera(Vector3 pos, Quaternion rot)
 	{
-		GameObject cam = LbObj("Main Camera", null);
+		GameObject cam = Obj("Main Camera", null);
 		cam.tag = "MainCamera";
 		cam.transform.position = pos;
 		cam.transform.rotation = rot;
@@ -49,9 +41,9 @@ public static partial class Host
 		for (int i = 0; i < 4; i++)
 		{
 			Transform card = LbAdd<Image>("Unit" + i, ui).transform;
-			LbObj("Lock", card);
-			LbAdd<Text>("Price", LbObj("Image", card).transform);
-			GameObject button = LbObj("Button", card);
+			Obj("Lock", card);
+			LbAdd<Text>("Price", Obj("Image", card).transform);
+			GameObject button = Obj("Button", card);
 			button.AddComponent<Image>();
 			Button click = button.AddComponent<Button>();
 			UnitButton unitButton = button.AddComponent<UnitButton>();
@@ -61,15 +53,15 @@ public static partial class Host
 		LbAdd<Text>("Money", ui);
 		LbToast(ui);
 
-		LbObj("LobbyManager", null).AddComponent<LobbyManager>();
+		Obj("LobbyManager", null).AddComponent<LobbyManager>();
 	}
 
 	static partial void BuildStat()
 	{
-		Transform ui = LbObj("StatUI", null).transform;
-		LbAdd<Text>("Text", LbObj("Gem", ui).transform);
-		Transform stat = LbObj("UnitStat", ui).transform;
-		LbAdd<Text>("Text", LbObj("Buy", stat).transform);
+		Transform ui = Obj("StatUI", null).transform;
+		LbAdd<Text>("Text", Obj("Gem", ui).transform);
+		Transform stat = Obj("UnitStat", ui).transform;
+		LbAdd<Text>("Text", Obj("Buy", stat).transform);
 		LbAdd<Text>("Title", stat);
 		LbAdd<Image>("Image", stat);
 		LbAdd<Text>("Content", stat);
@@ -81,10 +73,10 @@ public static partial class Host
 		LbToast(ui);
 		for (int i = 0; i < 20; i++)
 		{
-			GameObject card = LbObj("UnitButton" + i, ui);
+			GameObject card = Obj("UnitButton" + i, ui);
 			card.AddComponent<Image>();
 			LbAdd<Image>("Button", card.transform);
-			LbObj("Lock", card.transform);
+			Obj("Lock", card.transform);
 			StatUnitButton button = card.AddComponent<StatUnitButton>();
 			card.AddComponent<Button>().onClick.AddListener(button.OnClick);
 		}
@@ -93,21 +85,21 @@ public static partial class Host
 
 	static partial void BuildTestLobby()
 	{
-		GameObject canvas = LbObj("UICanvas", null);
+		GameObject canvas = Obj("UICanvas", null);
 		TestLobbyUI ui = canvas.AddComponent<TestLobbyUI>();
-		Transform top = LbObj("TopCanvas", canvas.transform).transform;
+		Transform top = Obj("TopCanvas", canvas.transform).transform;
 		for (int i = 0; i < 7; i++)
 		{
 			Transform card = LbAdd<Image>("TestUnit" + i, top).transform;
-			LbAdd<Text>("Price", LbObj("Image", card).transform);
-			GameObject button = LbObj("Button", card);
+			LbAdd<Text>("Price", Obj("Image", card).transform);
+			GameObject button = Obj("Button", card);
 			button.AddComponent<Image>();
 			TestUnitButton unitButton = button.AddComponent<TestUnitButton>();
 			unitButton.no = i;
 			button.AddComponent<Button>().onClick.AddListener(unitButton.OnClick);
 		}
-		LbAdd<Text>("SalaryCap", LbObj("BgCenter", LbObj("Bottom", canvas.transform).transform).transform);
-		LbAdd<Text>("Text", LbObj("Stage", top).transform);
+		LbAdd<Text>("SalaryCap", Obj("BgCenter", Obj("Bottom", canvas.transform).transform).transform);
+		LbAdd<Text>("Text", Obj("Stage", top).transform);
 
 		Dropdown dropdown = LbAdd<Dropdown>("Dropdown", top);
 		dropdown.captionText = LbAdd<Text>("Label", dropdown.transform);
@@ -115,7 +107,7 @@ public static partial class Host
 		dropdown.onValueChanged.AddListener(ui.Dropdown_IndexChanged);
 
 		LbAdd<Text>("Text", LbAdd<InputField>("Salary", top).transform);
-		LbAdd<Text>("Text", LbObj("RightCanvas", canvas.transform).transform);
+		LbAdd<Text>("Text", Obj("RightCanvas", canvas.transform).transform);
 
 		LbAdd<TestLobbyManager>("TestLobbyManager", null);
 
@@ -126,7 +118,7 @@ public static partial class Host
 		cam.orthographicSize = 30;
 		cam.gameObject.AddComponent<TestLobbyCamera>();
 
-		GameObject ground = LbObj("Ground", null);
+		GameObject ground = Obj("Ground", null);
 		ground.layer = 8;
 		BoxCollider box = ground.AddComponent<BoxCollider>();
 		box.center = new Vector3(0, -0.5f, -20);
@@ -137,7 +129,7 @@ public static partial class Host
 	{
 		for (int level = 1; level <= 3; level++)
 		{
-			GameObject card = LbObj("Level" + level, null);
+			GameObject card = Obj("Level" + level, null);
 			Text text = LbAdd<Text>("Level", card.transform);
 			text.text = level.ToString();
 			LevelElement element = card.AddComponent<LevelElement>();
@@ -154,7 +146,7 @@ public static partial class Host
 		LbAdd<SceneLoader>("SceneLoader", null);
 		// The title's display model: a random tier-E unit.
 		LbAdd<UnitViewer>("UnitViewer", null);
-		GameObject bgm = LbObj("BGM", null);
+		GameObject bgm = Obj("BGM", null);
 		bgm.tag = "BGM";
 		bgm.AddComponent<AudioSource>();
 		bgm.AddComponent<BGM>();
@@ -163,11 +155,11 @@ public static partial class Host
 	static partial void BuildShop()
 	{
 		LbAdd<NotificationCenter>("NotificationCenter", null);
-		Transform shop = LbObj("Shop", null).transform;
+		Transform shop = Obj("Shop", null).transform;
 		ShopGemItem[] items = new ShopGemItem[GemProducts.Length];
 		for (int i = 0; i < items.Length; i++)
 		{
-			GameObject obj = LbObj("GemItem" + i, shop);
+			GameObject obj = Obj("GemItem" + i, shop);
 			ShopGemItem item = items[i] = obj.AddComponent<ShopGemItem>();
 			item._valueText = LbAdd<Text>("Value", obj.transform);
 			item._costText = LbAdd<Text>("Cost", obj.transform);

@@ -20,12 +20,6 @@ public class GameSceneTests
 		return GameObject.Find("Canvas/" + name).GetComponent<Text>();
 	}
 
-	// A scene object made from a prefab, named as Unity names clones or as the prefab.
-	static GameObject Clone(string name)
-	{
-		return GameObject.Find(name + "(Clone)") ?? GameObject.Find(name);
-	}
-
 	// Plays a match in the Game scene until its result shows.
 	static string Play(GAME_MODE mode, List<UnitInfo> down, List<UnitInfo> up)
 	{
@@ -117,12 +111,12 @@ public class GameSceneTests
 		Host.Boot();
 		new GameObject("Tester").AddComponent<TacticsTest>().StartTacticsTest();
 		Host.Step();
-		Assert.NotNull(Clone("Building01"));
+		Assert.NotNull(LobbyTests.Clone("Building01"));
 		// Past the intro (75 logic frames, 2 steps each).
 		Host.Step(160);
 		Transform sherman = Object.FindObjectOfType<VehicleTurretController>().transform;
 		Vector3 shermanPos = sherman.position;
-		Transform rifle = Clone("G_Rifle").transform;
+		Transform rifle = LobbyTests.Clone("G_Rifle").transform;
 		float rifleZ = rifle.position.z;
 		Host.Step(40);
 		Assert.Equal(shermanPos, sherman.position);

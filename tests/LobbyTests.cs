@@ -14,7 +14,7 @@ public class LobbyTests
 	}
 
 	// A clone keeps its prefab's name, with "(Clone)" in Unity.
-	static GameObject Clone(string name)
+	internal static GameObject Clone(string name)
 	{
 		return GameObject.Find(name + "(Clone)") ?? GameObject.Find(name);
 	}
