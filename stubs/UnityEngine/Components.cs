@@ -7,10 +7,6 @@ namespace UnityEngine
 		public Material material;
 	}
 
-	public class MeshRenderer : Renderer { }
-
-	public class SkinnedMeshRenderer : Renderer { }
-
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
@@ -23,20 +19,11 @@ namespace UnityEngine
 		public float startWidth = 1f, endWidth = 1f;
 		Vector3[] _positions = new Vector3[2];
 
-		public int positionCount
-		{
-			get { return _positions.Length; }
-			set { System.Array.Resize(ref _positions, value); }
-		}
-
 		public void SetPosition(int index, Vector3 position) { _positions[index] = position; }
-		public Vector3 GetPosition(int index) { return _positions[index]; }
 	}
 
 	public class TrailRenderer : Renderer
 	{
-		public float time = 5f;
-		public bool emitting = true;
 		public void Clear() { }
 	}
 
@@ -48,41 +35,31 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Shader shader;
-		public Color color = Color.white;
 		public Material(Shader shader) { this.shader = shader; name = shader.name; }
 	}
 
-	// Plays from Play until Stop; a playOnAwake system plays when its object is enabled.
+	// Plays from Play until Stop.
 	public class ParticleSystem : Component
 	{
-		public bool playOnAwake = true;
 		bool _playing;
 
-		public bool isPlaying { get { return _playing; } }
 		public bool isStopped { get { return !_playing; } }
 
-		void OnEnable() { if (playOnAwake) Play(); }
 		public void Play() { _playing = true; }
 		public void Stop() { _playing = false; }
-		public void Clear() { }
 	}
 
-	// Plays from Play until Stop; a playOnAwake source with a clip plays when enabled.
+	// Plays from Play until Stop.
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop, playOnAwake = true;
-		public float volume = 1f;
+		public bool loop;
 		bool _playing;
 
 		public bool isPlaying { get { return _playing; } }
 
-		void OnEnable() { if (playOnAwake && clip != null) Play(); }
 		public void Play() { _playing = true; }
 		public void Stop() { _playing = false; }
-		// The clips are blank placeholders, so a one-shot ends at once.
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
@@ -92,7 +69,6 @@ namespace UnityEngine
 	{
 		public float mass = 1f;
 		public Vector3 velocity;
-		public bool isKinematic, useGravity = true;
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{

@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using UnityEngine.SceneManagement;
@@ -153,16 +152,11 @@ namespace UnityEngine
 		}
 
 		// A deep copy; references inside it point at the copies.
-		internal static Object Clone(Object original, Transform parent, Vector3? position, Quaternion? rotation)
+		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
 			var map = new Dictionary<object, object>();
 			GameObject root = Copy(original as GameObject ?? ((Component)original).gameObject, map);
 			Transform rt = root.transform;
-			if (parent != null)
-			{
-				rt._parent = parent;
-				parent._children.Add(rt);
-			}
 			if (position.HasValue)
 			{
 				rt.position = position.Value;
@@ -238,14 +232,11 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		static Stopwatch _clock = Stopwatch.StartNew();
-
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
 		public static float fixedTime { get; internal set; }
 		public static int frameCount { get; internal set; }
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
-		public static float realtimeSinceStartup => (float)_clock.Elapsed.TotalSeconds;
 	}
 }

@@ -8,7 +8,7 @@ namespace UnityEngine
 	public struct Touch
 	{
 		public int fingerId;
-		public Vector2 position, deltaPosition;
+		public Vector2 position;
 		public TouchPhase phase;
 	}
 
@@ -19,7 +19,6 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition;
 		public static int touchCount { get { return _touches.Length; } }
-		public static Touch[] touches { get { return (Touch[])_touches.Clone(); } }
 		public static Touch GetTouch(int index) { return _touches[index]; }
 
 		public static bool GetMouseButton(int button) { return button == 0 && _pressed; }
@@ -84,14 +83,9 @@ namespace UnityEngine
 		}
 
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { _prefs[key] = value; }
-		public static void SetFloat(string key, float value) { _prefs[key] = value; }
 		public static void SetString(string key, string value) { _prefs[key] = value; }
-		public static bool HasKey(string key) { return _prefs.ContainsKey(key); }
-		public static void DeleteKey(string key) { _prefs.Remove(key); }
 		public static void DeleteAll() { _prefs.Clear(); }
-		public static void Save() { }
 	}
 }

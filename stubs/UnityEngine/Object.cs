@@ -26,12 +26,10 @@ namespace UnityEngine
 		public override bool Equals(object o) => base.Equals(o);
 		public override int GetHashCode() => base.GetHashCode();
 
-		public static Object Instantiate(Object original) => Engine.Clone(original, null, null, null);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, null, position, rotation);
-		public static Object Instantiate(Object original, Transform parent) => Engine.Clone(original, parent, null, null);
+		public static Object Instantiate(Object original) => Engine.Clone(original, null, null);
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation);
 		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
 
 		// Deferred to the end of a running Step; outside a Step at once.
 		public static void Destroy(Object obj, float t = 0f)
@@ -105,7 +103,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => _comps.OfType<T>().FirstOrDefault();
 		public Component GetComponent(Type type) => _comps.Find(type.IsInstanceOfType);
-		public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Tree().Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g._comps.OfType<T>()).ToArray();
 
@@ -126,7 +123,6 @@ namespace UnityEngine
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine._all.FindAll(g => g.Live && g.tag == tag).ToArray();
-		public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
 	}
 
 	public class Component : Object
@@ -142,7 +138,6 @@ namespace UnityEngine
 		public bool CompareTag(string tag) => gameObject.tag == tag;
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
-		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => gameObject.SendMessage(methodName, value, options);
 	}
@@ -161,7 +156,6 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) => Engine._invokes.Add((this, methodName, Time.time + time));
 		public void CancelInvoke() => Engine._invokes.RemoveAll(i => ReferenceEquals(i.m, this));
 		public void CancelInvoke(string methodName) => Engine._invokes.RemoveAll(i => ReferenceEquals(i.m, this) && i.n == methodName);
-		public bool IsInvoking(string methodName) => Engine._invokes.Exists(i => ReferenceEquals(i.m, this) && i.n == methodName);
 	}
 
 	public static class Debug

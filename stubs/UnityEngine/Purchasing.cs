@@ -48,8 +48,6 @@ namespace UnityEngine.Purchasing
 	{
 		public ProductDefinition definition { get; }
 		public ProductMetadata metadata { get; }
-		public bool availableToPurchase { get; set; } = true;
-		public bool hasReceipt { get; set; }
 
 		public Product(ProductDefinition definition, ProductMetadata metadata)
 		{
@@ -60,11 +58,11 @@ namespace UnityEngine.Purchasing
 
 	public class ProductCollection
 	{
-		public Product[] all { get; }
+		Product[] _all;
 
-		public ProductCollection(Product[] all) { this.all = all; }
+		public ProductCollection(Product[] all) { _all = all; }
 
-		public Product WithID(string id) { return Array.Find(all, p => p.definition.id == id); }
+		public Product WithID(string id) { return Array.Find(_all, p => p.definition.id == id); }
 	}
 
 	public class PurchaseEventArgs

@@ -48,6 +48,5 @@ namespace UnityEngine
 {
 	public class AsyncOperation
 	{
-		public bool isDone => SceneManagement.SceneManager._pending == null;
 	}
 }

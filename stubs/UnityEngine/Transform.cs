@@ -17,8 +17,6 @@ namespace UnityEngine
 
 		public Transform parent { get { return _parent; } set { SetParent(value); } }
 		internal Transform Root => _parent == null ? this : _parent.Root;
-		public int childCount => _children.Count;
-		public Transform GetChild(int index) => _children[index];
 		public IEnumerator GetEnumerator() => _children.ToArray().GetEnumerator();
 
 		public void SetParent(Transform p) => SetParent(p, true);

@@ -12,7 +12,6 @@ namespace UnityEngine.Events
 		List<UnityAction> _calls = new List<UnityAction>();
 
 		public void AddListener(UnityAction call) { _calls.Add(call); }
-		public void RemoveListener(UnityAction call) { _calls.Remove(call); }
 		public void RemoveAllListeners() { _calls.Clear(); }
 		public void Invoke() { foreach (var c in _calls.ToArray()) c(); }
 	}
@@ -22,7 +21,6 @@ namespace UnityEngine.Events
 		List<UnityAction<T0>> _calls = new List<UnityAction<T0>>();
 
 		public void AddListener(UnityAction<T0> call) { _calls.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { _calls.Remove(call); }
 		public void RemoveAllListeners() { _calls.Clear(); }
 		public void Invoke(T0 arg0) { foreach (var c in _calls.ToArray()) c(arg0); }
 	}
@@ -47,18 +45,14 @@ namespace UnityEngine.UI
 		public Color color = Color.white;
 	}
 
-	public class MaskableGraphic : Graphic { }
-
-	public class Text : MaskableGraphic
+	public class Text : Graphic
 	{
 		public string text = "";
-		public int fontSize = 14;
 	}
 
-	public class Image : MaskableGraphic
+	public class Image : Graphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1f;
 	}
 
 	public class Selectable : MonoBehaviour
@@ -114,13 +108,6 @@ namespace UnityEngine.UI
 		{
 			foreach (var o in options)
 				this.options.Add(new OptionData(o));
-			RefreshShownValue();
-		}
-
-		public void ClearOptions()
-		{
-			options.Clear();
-			m_Value = 0;
 			RefreshShownValue();
 		}
 	}
