@@ -88,6 +88,50 @@ public class HelpersTests
 		Assert.Equal(40, Analytics.Sent[1].data["duration"]);
 	}
 
+	// Each click is pressed one frame and released the next.
+	static void Click(int times)
+	{
+		for (int i = 0; i < times; i++)
+		{
+			Input.SetMouse(Vector3.zero, true);
+			Host.Step();
+			Input.SetMouse(Vector3.zero, false);
+			Host.Step();
+		}
+	}
+
+	[Fact]
+	public void TestersAnswerOneFrameClicksAndKeys()
+	{
+		Host.Boot();
+		new GameObject("RagdollTester").AddComponent<RagdollTester>();
+		Click(3);
+		Host.Step(3);
+		string[] dolls = { "G_RagdollA", "G_RagdollB", "U_RagdollA", "U_RagdollB" };
+		Assert.Equal(new[] { true, true, true, false }, dolls.Select(d => LobbyTests.Clone(d) != null));
+		Host.Step(300);
+		Assert.All(dolls, d => Assert.Null(LobbyTests.Clone(d)));
+
+		GameObject sherman = Object.Instantiate(Resources.Load<GameObject>("Prefabs/U_Sherman"));
+		Transform turret = sherman.transform.Find("Turret");
+		new GameObject("ReboundTester").AddComponent<ReboundTester>().obj = sherman;
+		Click(1);
+		Assert.True(turret.localPosition.z < 0);
+		Host.Step(25);
+		Assert.Equal(Vector3.zero, turret.localPosition);
+
+		GameObject explosion = Object.Instantiate(Resources.Load<GameObject>("Prefabs/Effects/" + Str.VehicleExplosion));
+		ParticleSystem particle = explosion.GetComponent<ParticleSystem>();
+		new GameObject("IconManager").AddComponent<IconManager>()._explosion = explosion;
+		Input.SetKeys("a");
+		Host.Step();
+		Assert.False(particle.isStopped);
+		// Held down, the key plays it only on its first frame.
+		particle.Stop();
+		Host.Step();
+		Assert.True(particle.isStopped);
+	}
+
 	[Fact]
 	public void MultiKeyDictionaryAddsOnIndexOnly()
 	{

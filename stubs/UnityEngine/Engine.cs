@@ -22,6 +22,7 @@ namespace UnityEngine
 		public static void Step(float deltaTime)
 		{
 			_stepping = true;
+			Input.NextFrame();
 			if (SceneManager._pending != null)
 			{
 				KillRoots(false);

@@ -1,4 +1,4 @@
-// Plain stand-in for Unity's Input, Screen, immediate-mode GUI and PlayerPrefs: the host sets touches, mouse and screen size; prefs live in memory.
+// Plain stand-in for Unity's Input, Screen, immediate-mode GUI and PlayerPrefs: the host sets touches, mouse, keys and screen size; prefs live in memory.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -15,7 +15,8 @@ namespace UnityEngine
 	public static class Input
 	{
 		static Touch[] _touches = new Touch[0];
-		static bool _pressed, _wasPressed;
+		static bool _next, _pressed, _wasPressed;
+		static HashSet<string> _nextKeys = new HashSet<string>(), _keys = new HashSet<string>(), _lastKeys = new HashSet<string>();
 
 		public static Vector3 mousePosition;
 		public static int touchCount { get { return _touches.Length; } }
@@ -25,24 +26,35 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return button == 0 && _pressed && !_wasPressed; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && !_pressed && _wasPressed; }
 
-		// No keyboard reaches this machine.
-		public static bool GetKeyDown(string name) { return false; }
+		public static bool GetKeyDown(string name) { return _keys.Contains(name) && !_lastKeys.Contains(name); }
 
 		// Host only: the touches of the frames to come.
 		public static void SetTouches(params Touch[] touches) { _touches = touches; }
 
-		// Host only: the left button; Down/Up compare with the state this call replaces.
+		// Host only: the left button held from the next frame on.
 		public static void SetMouse(Vector3 position, bool pressed)
 		{
 			mousePosition = position;
+			_next = pressed;
+		}
+
+		// Host only: the keys held from the next frame on, by name.
+		public static void SetKeys(params string[] names) { _nextKeys = new HashSet<string>(names); }
+
+		// Each frame: Down and Up compare what the host set with the frame before.
+		internal static void NextFrame()
+		{
 			_wasPressed = _pressed;
-			_pressed = pressed;
+			_pressed = _next;
+			_lastKeys = _keys;
+			_keys = _nextKeys;
 		}
 
 		public static void Reset()
 		{
 			_touches = new Touch[0];
-			_pressed = _wasPressed = false;
+			_next = _pressed = _wasPressed = false;
+			_nextKeys = _keys = _lastKeys = new HashSet<string>();
 			mousePosition = Vector3.zero;
 		}
 	}
