@@ -178,6 +178,7 @@ public class LobbyTests
 		Host.Boot();
 		Host.Load("Home");
 		GameObject bgm = GameObject.Find("BGM");
+		Assert.True(bgm.GetComponent<AudioSource>().isPlaying);
 		Get<SceneLoader>("SceneLoader").AsyncLoadCustom();
 		Host.Step();
 		Assert.Equal("Custom", PlayerPrefs.GetString("Mode"));

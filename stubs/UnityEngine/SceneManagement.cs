@@ -32,7 +32,10 @@ namespace UnityEngine.SceneManagement
 		{
 			_active = _pending;
 			_pending = null;
-			sceneLoaded?.Invoke(GetActiveScene(), LoadSceneMode.Single);
+			// The host's handler builds the scene. In Unity its objects are awake before this is
+			// raised, so a handler that one of them adds in Awake hears this load too.
+			for (int i = 0; sceneLoaded != null && i < sceneLoaded.GetInvocationList().Length; i++)
+				((Action<Scene, LoadSceneMode>)sceneLoaded.GetInvocationList()[i])(GetActiveScene(), LoadSceneMode.Single);
 		}
 
 		internal static void Reset()
