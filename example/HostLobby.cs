@@ -5,8 +5,8 @@ using UnityEngine.UI;
 
 public static partial class Host
 {
-	// Shop items: sku, gems.
-	public static readonly (string sku, int gems)[] GemProducts = { ("gem_100", 100), ("gem_550", 550), ("gem_1200", 1200) };
+	// Shop items: sku, gems, and the store's price.
+	public static readonly (string sku, int gems, string price)[] GemProducts = { ("gem_100", 100, "$0.99"), ("gem_550", 550, "$4.99"), ("gem_1200", 1200, "$9.99") };
 
 	static T LbAdd<T>(string name, Transform parent) where T : Component
 	{
@@ -165,6 +165,7 @@ public static partial class Host
 			item._costText = LbAdd<Text>("Cost", obj.transform);
 			item._skuid = GemProducts[i].sku;
 			item._value = GemProducts[i].gems;
+			UnityEngine.Purchasing.UnityPurchasing.SetPrice(item._skuid, GemProducts[i].price);
 			obj.AddComponent<Button>().onClick.AddListener(item.On_ShopGemItemButtonClicked);
 		}
 		LbAdd<Purchaser>("Purchaser", null).items = items;

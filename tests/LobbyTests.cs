@@ -204,20 +204,12 @@ public class LobbyTests
 	}
 
 	[Fact]
-	public void ShopShowsLoadingAndBuysOncePerClickUnpaid()
+	public void ShopShowsPricesAndBuysOncePerClickUnpaid()
 	{
 		Host.Boot();
 		Host.Load("Shop");
 		ShopGemItem item = Get<ShopGemItem>("Shop/GemItem0");
 		Button button = item.GetComponent<Button>();
-		item.SetShopGemItem(null);
-		button.onClick.Invoke();
-		Assert.Equal("Loading", item._costText.text);
-		Assert.False(item._purchasing);
-
-		var product = new UnityEngine.Purchasing.Product(new UnityEngine.Purchasing.ProductDefinition("gem_100", "gem_100", UnityEngine.Purchasing.ProductType.Consumable),
-			new UnityEngine.Purchasing.ProductMetadata("$0.99", "100 gems", "", "USD", 0.99m));
-		item.SetShopGemItem(new IAPItem(product));
 		Assert.Equal("$0.99", item._costText.text);
 		button.onClick.Invoke();
 		Assert.Equal(0, GameData.GetGem());
@@ -236,5 +228,10 @@ public class LobbyTests
 		}
 		Assert.Equal(100, GameData.GetGem());
 		Assert.Equal(1, completed);
+
+		item.SetShopGemItem(null);
+		button.onClick.Invoke();
+		Assert.Equal("Loading", item._costText.text);
+		Assert.False(item._purchasing);
 	}
 }

@@ -114,10 +114,15 @@ namespace UnityEngine.Purchasing
 		// Only a test's own call may set this.
 		public static bool TestAnswersPaid;
 
-		// The stand-in store knows no prices: titles are the ids, prices empty and 0.
+		static Dictionary<string, string> _prices = new Dictionary<string, string>();
+
+		// Host only: the price string of a product in the store's catalogue.
+		public static void SetPrice(string productId, string priceString) { _prices[productId] = priceString; }
+
+		// Titles are the ids; prices are the catalogue's strings (empty for an unlisted product) and 0.
 		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
 		{
-			var products = builder._products.ConvertAll(d => new Product(d, new ProductMetadata("", d.id, "", "", 0m)));
+			var products = builder._products.ConvertAll(d => new Product(d, new ProductMetadata(_prices.GetValueOrDefault(d.id, ""), d.id, "", "", 0m)));
 			var store = new Store(listener, new ProductCollection(products.ToArray()));
 			listener.OnInitialized(store, store);
 		}
