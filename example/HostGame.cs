@@ -19,13 +19,14 @@ public static partial class Host
 
 	static partial void RegisterGamePrefabs()
 	{
-		// Tanks and cars: a turret holding the fire point, recoiling on each shot.
+		// Tanks and cars: a turret holding the fire point, recoiling on each shot, thrown on death.
 		foreach (UID uid in new[] { UID.U_GreyHound, UID.U_Sherman, UID.G_Puma, UID.G_Sdkfz222 })
 		{
 			GameObject p = GmPrefab(uid.ToString());
 			GameObject turret = Obj("Turret", p.transform);
 			Obj("FirePoint", turret.transform);
-			p.AddComponent<VehicleTurretController>()._turretObj = turret;
+			VehicleTurretController c = p.AddComponent<VehicleTurretController>();
+			c._turretObj = c._throwObject = turret;
 			p.AddComponent<Rebounder>()._target = turret.transform;
 		}
 		// Guns and soldiers: a fire point on the body; soldiers fall as ragdolls.

@@ -60,8 +60,14 @@ public class GameSceneTests
 	public void LevelLossUnlocksNothing()
 	{
 		Host.Boot();
-		Assert.Equal("YOU LOSE", Play(GAME_MODE.LEVEL, Army(UID.G_Rifle, 0), Army(UID.U_Sherman, 1)));
+		Assert.Equal("YOU LOSE", Play(GAME_MODE.LEVEL, Army(UID.U_GreyHound, 1), Army(UID.U_Sherman, 2)));
 		Assert.Equal(1, GameData.GetLastLevel());
+		// The dead car's turret is hidden, and its physics copy thrown up in its place.
+		Transform turret = LobbyTests.Clone("U_GreyHound").transform.Find("Turret");
+		GameObject thrown = LobbyTests.Clone("Turret");
+		Assert.False(turret.gameObject.activeSelf);
+		Assert.Equal(turret.position, thrown.transform.position);
+		Assert.True(thrown.GetComponent<Rigidbody>().velocity.y > 0);
 	}
 
 	[Theory]
