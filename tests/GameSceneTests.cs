@@ -62,9 +62,10 @@ public class GameSceneTests
 		Host.Boot();
 		Assert.Equal("YOU LOSE", Play(GAME_MODE.LEVEL, Army(UID.U_GreyHound, 1), Army(UID.U_Sherman, 2)));
 		Assert.Equal(1, GameData.GetLastLevel());
-		// The dead car's turret is hidden, and its physics copy thrown up in its place.
+		// The dead car's turret is hidden, and its physics copy (a root, unlike the live tanks'
+		// turrets) thrown up in its place.
 		Transform turret = LobbyTests.Clone("U_GreyHound").transform.Find("Turret");
-		GameObject thrown = LobbyTests.Clone("Turret");
+		GameObject thrown = GameObject.Find("/Turret");
 		Assert.False(turret.gameObject.activeSelf);
 		Assert.Equal(turret.position, thrown.transform.position);
 		Assert.True(thrown.GetComponent<Rigidbody>().velocity.y > 0);
