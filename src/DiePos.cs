@@ -19,8 +19,8 @@ public static class DiePos
         // Multiplying by 137 spreads consecutive ids across the 8 offsets; a negative unitId gives
         // a negative index and throws.
         var dp = _diePos[(unitId * 137) % _diePos.Length];
-        // The offset is returned as is; pos is ignored, so the point is not relative to the unit.
-        return new Vector3(dp._x, 0, dp._y);
+        // The offset is taken from pos, so the point lies beside the unit.
+        return pos + new Vector3(dp._x, 0, dp._y);
     }
 
 }

@@ -12,7 +12,7 @@ public class RagDollController : MonoBehaviour
 		Transform tr = obj.transform;
 		GameObject doll = MyPool.Instantiate(Res.GetPrefab(ragdoll), tr.position, tr.rotation);
 		// Each unit id pushes from its own side, as DeadObject does.
-		Vector3 forcePos = tr.position + DiePos.Get(tr.position, unitId);
+		Vector3 forcePos = DiePos.Get(tr.position, unitId);
 		foreach (Rigidbody rb in doll.GetComponentsInChildren<Rigidbody>())
 			rb.AddExplosionForce(10.0f, forcePos, 0.0f, 15.0f, ForceMode.Impulse);
 	}

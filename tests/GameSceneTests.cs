@@ -71,6 +71,22 @@ public class GameSceneTests
 		Assert.True(thrown.GetComponent<Rigidbody>().velocity.y > 0);
 	}
 
+	[Fact]
+	public void DeadObjectIsPushedFromBesideItsUnit()
+	{
+		Host.Boot();
+		GameObject turret = new GameObject("Turret");
+		turret.transform.position = new Vector3(20, 1, -30);
+		DeadObject dead = new DeadObject();
+		dead.Awake(turret);
+		dead.OnInit();
+		// Unit 1 is pushed from 10 ahead of it (+z): its copy flies back and up, not sideways.
+		dead.OnDie(new Vector3(20, 0, -30), 1);
+		Vector3 v = Object.FindObjectOfType<Rigidbody>().velocity;
+		Assert.Equal(0f, v.x, 3);
+		Assert.True(v.z < 0 && v.y > 0);
+	}
+
 	[Theory]
 	[InlineData(1, 0, "LEFT WIN")]
 	[InlineData(0, 1, "RIGHT WIN")]
