@@ -86,6 +86,9 @@ public class SimulationTests
 		d2.Physics.Init();
 		Box light = Box.Make(1, 0, 0, 100, 1);
 		Box heavy = Box.Make(2, 0, 150, 100, 5);
+		// One step into a unit it did not touch before is tested with the box at its new place.
+		light.Move(new d2.Vector(0, 60));
+		Assert.Equal(50, light._pos._y);
 		for (int i = 0; i < 5; i++)
 			light.Move(new d2.Vector(0, 20));
 		Assert.Equal(50, light._pos._y);
@@ -99,12 +102,12 @@ public class SimulationTests
 		d2.Physics.Init();
 		Box heavy = Box.Make(1, 0, 0, 100, 5);
 		Box light = Box.Make(2, 10, 150, 100, 1);
-		// The mover's box is last frame's, so the push is flush every other step, sliding by 2.
+		// From the first step that meets it, each step pushes it flush ahead and slides it by 2.
 		for (int i = 0; i < 6; i++)
 			heavy.Move(new d2.Vector(0, 20));
 		Assert.Equal(120, heavy._pos._y);
 		Assert.Equal(220, light._pos._y);
-		Assert.Equal(14, light._pos._x);
+		Assert.Equal(18, light._pos._x);
 		Assert.Empty(Box.Collided);
 	}
 

@@ -99,10 +99,11 @@ namespace d2
 	
 		/// <summary>
 		/// Expects a physics unit, because collision uses _aabb and _cell. The order matters:
-		/// resolve against other units first, then clamp and rebin.
+		/// move the box along, resolve against other units, then clamp and rebin.
 		/// </summary>
 		public void Move(Vector rhs) {
 			_pos.Add(rhs);
+			SetAABB();
 			
 			ProcessCollision();
 			PostMove();
