@@ -127,7 +127,7 @@ public class TestLobbyCamera : MonoBehaviour {
 			if ( EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId) || Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetTouch(0).phase == TouchPhase.Canceled)
 				return;
 
-			if (_oldTouchPositions[0] == null)
+			if (_oldTouchPositions[0] == null || _oldTouchPositions[1] != null)
 			{
 				// A finger left over after a pinch has position 1 still set, so it resumes as a
 				// scroll instead of a tap.

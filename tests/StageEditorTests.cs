@@ -134,5 +134,23 @@ public class StageEditorTests
 		Input.SetTouches();
 		Host.Step();
 		Assert.Equal("150", Cap());
+
+		// The first finger of a pinch lifts: the other pans on from where it stands, and a new
+		// pinch starts from its own finger distance.
+		Input.SetTouches(Finger(0, 600, 500), Finger(1, 500, 500));
+		Host.Step();
+		Input.SetTouches(Finger(0, 700, 500), Finger(1, 500, 500));
+		Host.Step();
+		Input.SetTouches(Finger(1, 500, 500));
+		Host.Step();
+		Assert.Equal(-40f, cam.transform.position.x, 3);
+		Input.SetTouches(Finger(1, 500, 500), Finger(2, 600, 500));
+		Host.Step();
+		Input.SetTouches(Finger(1, 500, 500), Finger(2, 700, 500));
+		Host.Step();
+		Assert.Equal(7.5f, cam.orthographicSize, 3);
+		Input.SetTouches();
+		Host.Step();
+		Assert.Equal("150", Cap());
 	}
 }
