@@ -58,7 +58,7 @@ namespace game
 		protected override void OnInitEnd() {
 			SetState(STATE.MOVE);
 			// Short flights play the sound at launch; longer ones play it when 50 frames remain.
-			if(_lifeFrame <= SOUND_START_FRAME) {
+			if(_lifeFrame < SOUND_START_FRAME) {
 				_view.OnAttack(0, 0, 0, 0);
 			}
 		}
