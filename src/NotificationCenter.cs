@@ -92,6 +92,7 @@ public class NotificationCenter : SceneSingleton<NotificationCenter> {
 			observings.Add(observing);
 		} else {
 			Debug.LogWarning ("Failed to AddObserver. Message or Sender parameter required.");
+			return;
 		}
 
 		// The list is re-sorted after every add. List.Sort is not stable, so observers with equal
@@ -123,6 +124,7 @@ public class NotificationCenter : SceneSingleton<NotificationCenter> {
 			observings.Add(observing);
 		} else {
 			Debug.LogWarning ("Failed to AddObserver. Message or Sender parameter required.");
+			return;
 		}
 		
 		observings.Sort (SortObserving);
@@ -281,11 +283,12 @@ public class NotificationCenter : SceneSingleton<NotificationCenter> {
 		for (int i=0; i<delayings.Count; i++) {
 			Delaying d = delayings[i];
 			if (d.awakeTime <= Time.time) {
-				ProcessNotification(d.notification);
 				delayings.RemoveAt(i);
 				// RemoveAt shifts the later entries down one place, so the index steps back to
 				// avoid skipping the next entry.
 				i--;
+				// Dispatched once removed, so an observer may purge the list without breaking this loop.
+				ProcessNotification(d.notification);
 			}
 		}
 	}
