@@ -51,7 +51,7 @@ public class Util
     {
         // Rotation is in hundredths of a degree, measured so that D450 (45000) maps to 0; e.g.
         // rotation 9000 gives (45000-9000)/100 = 360 degrees about Y.
-        return Quaternion.Euler(0.0f, Convert.ToSingle(45000 - rotation) / 100f, 0.0f);
+        return Quaternion.Euler(0.0f, Convert.ToSingle(D450 - rotation) / 100f, 0.0f);
     }
 
     /// <summary>
@@ -97,52 +97,52 @@ public class Util
       Color color,
       float duration = 0.2f)
     {
-        GameObject gameObject1 = GameObject.Find("Grid");
-        if (gameObject1 == null)
-            gameObject1 = new GameObject("Grid");
-        GameObject gameObject2 = new GameObject("DrawLine");
-        gameObject2.transform.position = start;
-        gameObject2.transform.parent = gameObject1.transform;
-        gameObject2.AddComponent<LineRenderer>();
-        LineRenderer component = gameObject2.GetComponent<LineRenderer>();
-        component.material = new Material(Shader.Find("Particles/Alpha Blended Premultiply"));
-        component.startColor = color;
-        component.endColor = color;
-        component.startWidth = 0.2f;
-        component.endWidth = 0.2f;
-        component.SetPosition(0, start);
-        component.SetPosition(1, end);
-        UnityEngine.Object.Destroy(gameObject2, duration);
+        GameObject grid = GameObject.Find("Grid");
+        if (grid == null)
+            grid = new GameObject("Grid");
+        GameObject line = new GameObject("DrawLine");
+        line.transform.position = start;
+        line.transform.parent = grid.transform;
+        line.AddComponent<LineRenderer>();
+        LineRenderer lineRenderer = line.GetComponent<LineRenderer>();
+        lineRenderer.material = new Material(Shader.Find("Particles/Alpha Blended Premultiply"));
+        lineRenderer.startColor = color;
+        lineRenderer.endColor = color;
+        lineRenderer.startWidth = 0.2f;
+        lineRenderer.endWidth = 0.2f;
+        lineRenderer.SetPosition(0, start);
+        lineRenderer.SetPosition(1, end);
+        UnityEngine.Object.Destroy(line, duration);
     }
 
     public static void DrawDownGrid(int xStep = 2, int yStep = 2)
     {
         // Outlines the down side's rectangle, x -26..26 and z -40..-0.1, at height 0.1 so it draws
         // above the ground plane; the step arguments are not used.
-        float num1 = -26f;
-        float num2 = 26f;
-        float num3 = -40f;
-        float num4 = -0.1f;
+        float minX = -26f;
+        float maxX = 26f;
+        float minZ = -40f;
+        float maxZ = -0.1f;
         // One day in seconds, so the border lines effectively stay for the whole match.
         float duration = 24f * 60f * 60f;
-        Util.DrawLine(new Vector3(num1, 0.1f, num3), new Vector3(num1, 0.1f, num4), VIEW_CONSTANT.DOWN_LINE_COLOR, duration);
-        Util.DrawLine(new Vector3(num2, 0.1f, num3), new Vector3(num2, 0.1f, num4), VIEW_CONSTANT.DOWN_LINE_COLOR, duration);
-        Util.DrawLine(new Vector3(num1, 0.1f, num3), new Vector3(num2, 0.1f, num3), VIEW_CONSTANT.DOWN_LINE_COLOR, duration);
-        Util.DrawLine(new Vector3(num1, 0.1f, num4), new Vector3(num2, 0.1f, num4), VIEW_CONSTANT.DOWN_LINE_COLOR, duration);
+        Util.DrawLine(new Vector3(minX, 0.1f, minZ), new Vector3(minX, 0.1f, maxZ), VIEW_CONSTANT.DOWN_LINE_COLOR, duration);
+        Util.DrawLine(new Vector3(maxX, 0.1f, minZ), new Vector3(maxX, 0.1f, maxZ), VIEW_CONSTANT.DOWN_LINE_COLOR, duration);
+        Util.DrawLine(new Vector3(minX, 0.1f, minZ), new Vector3(maxX, 0.1f, minZ), VIEW_CONSTANT.DOWN_LINE_COLOR, duration);
+        Util.DrawLine(new Vector3(minX, 0.1f, maxZ), new Vector3(maxX, 0.1f, maxZ), VIEW_CONSTANT.DOWN_LINE_COLOR, duration);
     }
 
     public static void DrawUpGrid(int xStep = 2, int yStep = 2)
     {
         // Mirrors the down grid on the positive z side, z 0.1..40.
-        float num1 = -26f;
-        float num2 = 26f;
-        float num3 = 0.1f;
-        float num4 = 40f;
+        float minX = -26f;
+        float maxX = 26f;
+        float minZ = 0.1f;
+        float maxZ = 40f;
         float duration = 24f * 60f * 60f;
-        Util.DrawLine(new Vector3(num1, 0.1f, num3), new Vector3(num1, 0.1f, num4), VIEW_CONSTANT.UP_LINE_COLOR, duration);
-        Util.DrawLine(new Vector3(num2, 0.1f, num3), new Vector3(num2, 0.1f, num4), VIEW_CONSTANT.UP_LINE_COLOR, duration);
-        Util.DrawLine(new Vector3(num1, 0.1f, num3), new Vector3(num2, 0.1f, num3), VIEW_CONSTANT.UP_LINE_COLOR, duration);
-        Util.DrawLine(new Vector3(num1, 0.1f, num4), new Vector3(num2, 0.1f, num4), VIEW_CONSTANT.UP_LINE_COLOR, duration);
+        Util.DrawLine(new Vector3(minX, 0.1f, minZ), new Vector3(minX, 0.1f, maxZ), VIEW_CONSTANT.UP_LINE_COLOR, duration);
+        Util.DrawLine(new Vector3(maxX, 0.1f, minZ), new Vector3(maxX, 0.1f, maxZ), VIEW_CONSTANT.UP_LINE_COLOR, duration);
+        Util.DrawLine(new Vector3(minX, 0.1f, minZ), new Vector3(maxX, 0.1f, minZ), VIEW_CONSTANT.UP_LINE_COLOR, duration);
+        Util.DrawLine(new Vector3(minX, 0.1f, maxZ), new Vector3(maxX, 0.1f, maxZ), VIEW_CONSTANT.UP_LINE_COLOR, duration);
     }
 
     /// <summary>
