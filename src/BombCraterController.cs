@@ -87,7 +87,7 @@ public class BombCraterController : MonoBehaviour
 	{
 		// Y is forced to 0 so the crater lies on the ground whatever the impact height.
 		GameObject tm = MyPool.Instantiate(Res.GetPrefab(Str.BombCrater), new Vector3(pos.x, 0, pos.z), Quaternion.identity);
-		BombCraterController crater = tm.GetComponent<BombCraterController>() as BombCraterController;
+		BombCraterController crater = tm.GetComponent<BombCraterController>();
 		crater.Init();
 	}
 }

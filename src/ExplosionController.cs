@@ -21,7 +21,7 @@ public class ExplosionController : MonoBehaviour
 
     private void UpdateOnce()
     {
-        if (this._bombCrater != (UnityEngine.Object)null)
+        if (this._bombCrater != null)
         {
             Vector3 vector3 = new Vector3(this.transform.position.x, 0.0f, this.transform.position.z);
             MyPool.Instantiate(this._bombCrater, vector3, Quaternion.identity).GetComponent<BombCraterController>().Init(1f);

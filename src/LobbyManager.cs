@@ -92,7 +92,7 @@ public class LobbyManager : SceneSingleton<LobbyManager>
         }
 
         GameObject prefab = Res.GetPrefab(uid);
-        GameObject obj = (GameObject)Instantiate(prefab, pos, Util.ToQuaternion(game.BaseUnit.GetRotationBySide (game.SIDE.DOWN)));
+        GameObject obj = Instantiate(prefab, pos, Util.ToQuaternion(game.BaseUnit.GetRotationBySide (game.SIDE.DOWN)));
         obj.GetComponent<UnitController>().enabled = false;	// 로직 때문에 넣어놓은 컴포넌트를 비활성화.
         // Layer 9 marks player-placed units, and they get their own collider.
         obj.layer = 9;
@@ -107,7 +107,7 @@ public class LobbyManager : SceneSingleton<LobbyManager>
     {
         GameObject prefab = Res.GetPrefab(uid);
         // Enemy units face the UP side, and they are display-only with no collider.
-        GameObject obj = (GameObject)Instantiate(prefab, pos, Util.ToQuaternion(game.BaseUnit.GetRotationBySide (game.SIDE.UP)));
+        GameObject obj = Instantiate(prefab, pos, Util.ToQuaternion(game.BaseUnit.GetRotationBySide (game.SIDE.UP)));
         obj.GetComponent<UnitController>().enabled = false;	// 로직 때문에 넣어놓은 컴포넌트를 비활성화.
         
         _oppUnitInfoObj.Add(obj);

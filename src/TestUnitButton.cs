@@ -35,7 +35,7 @@ public class TestUnitButton : MonoBehaviour {
 	public void OnClick () {
 		// Index no is the slot on the page, not in the full list; TestLobbyUI adds the page
 		// offset.
-		TestLobbyUI.Instance.GetComponent<TestLobbyUI>().Select(no);
+		TestLobbyUI.Instance.Select(no);
 	}
 
 	public void Set( UID uid ) {

@@ -62,7 +62,7 @@ public class UnitButton : MonoBehaviour
 	
 	public void OnClick()
 	{
-		SceneSingleton<LobbyUI>.Instance.GetComponent<LobbyUI>().Select(_uid);
+		SceneSingleton<LobbyUI>.Instance.Select(_uid);
 	}
 	
 	/// <summary>

@@ -61,7 +61,7 @@ public class UnitViewer : MonoBehaviour
 		int index = _rand.Next(0, _uidList.Count);
 		game.UID uid = _uidList[index];
 
-		GameObject obj = (GameObject)Instantiate(Res.GetPrefab(uid));
+		GameObject obj = Instantiate(Res.GetPrefab(uid));
 		obj.GetComponent<UnitController>().enabled = false;	// 로직 때문에 넣어놓은 컴포넌트를 비활성화.
 		obj.transform.parent = _tr;
 		obj.transform.localPosition = Vector3.zero;
