@@ -86,8 +86,8 @@ public class BombCraterController : MonoBehaviour
 	static public void Create(Vector3 pos)
 	{
 		// Y is forced to 0 so the crater lies on the ground whatever the impact height.
-		GameObject tm = MyPool.Instantiate(Res.GetPrefab(Str.BombCrater), new Vector3(pos.x, 0, pos.z), Quaternion.identity);
-		BombCraterController crater = tm.GetComponent<BombCraterController>();
+		GameObject craterObj = MyPool.Instantiate(Res.GetPrefab(Str.BombCrater), new Vector3(pos.x, 0, pos.z), Quaternion.identity);
+		BombCraterController crater = craterObj.GetComponent<BombCraterController>();
 		crater.Init();
 	}
 }

@@ -30,10 +30,10 @@ public class CameraShake : SceneSingleton<CameraShake>
 		// shake of 0.8 goes 0.8, 0.4, 0.2 … over 10 passes.
 		if (_shake > 0)
 		{
-			float _fixedTime = (Time.fixedTime-_hitTime)*_shakeSpeed;
-			_temp.Set (Mathf.Sin(_fixedTime)*_shakeDistance, 0, _transform.localPosition.z);
+			float angle = (Time.fixedTime-_hitTime)*_shakeSpeed;
+			_temp.Set (Mathf.Sin(angle)*_shakeDistance, 0, _transform.localPosition.z);
 			transform.localPosition = _temp;
-			if (_fixedTime > (Mathf.PI*2.0f))
+			if (angle > (Mathf.PI*2.0f))
 			{
 				_hitTime = Time.fixedTime;
 				_shakeDistance *= _decreasePercentage;

@@ -23,8 +23,8 @@ public class ExplosionController : MonoBehaviour
     {
         if (this._bombCrater != null)
         {
-            Vector3 vector3 = new Vector3(this.transform.position.x, 0.0f, this.transform.position.z);
-            MyPool.Instantiate(this._bombCrater, vector3, Quaternion.identity).GetComponent<BombCraterController>().Init(1f);
+            Vector3 groundPos = new Vector3(this.transform.position.x, 0.0f, this.transform.position.z);
+            MyPool.Instantiate(this._bombCrater, groundPos, Quaternion.identity).GetComponent<BombCraterController>().Init(1f);
         }
         // After the first physics step the delegate becomes a no-op, so exactly one crater is
         // spawned per enable.

@@ -18,10 +18,10 @@ public class LevelElement : MonoBehaviour
 		elementLevel = Convert.ToInt32(Level.text);
 
 		int current = GameData.GetCurrentLevel();
-		int lastest = GameData.GetLastLevel();
+		int lastLevel = GameData.GetLastLevel();
 		Pin.enabled = current == elementLevel;
 		// Levels above the last reached level are locked, and OnClick ignores them.
-		Lock.enabled = elementLevel > lastest;
+		Lock.enabled = elementLevel > lastLevel;
 	}
 
 	public void OnClick()

@@ -8,11 +8,11 @@ public class ShopPopupOpener : MonoBehaviour
 	/// </summary>
 	public void SetUniCameraActive( bool active )
 	{		
-		GameObject uicameraObject = GameObject.Find("/UnitCamera");
-		if( null == uicameraObject )
+		GameObject unitCameraObject = GameObject.Find("/UnitCamera");
+		if( null == unitCameraObject )
 			return;
 		
-		Camera uiCamera = uicameraObject.GetComponent<Camera>();
-		uiCamera.enabled = active;
+		Camera unitCamera = unitCameraObject.GetComponent<Camera>();
+		unitCamera.enabled = active;
 	}	
 }

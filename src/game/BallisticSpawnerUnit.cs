@@ -5,7 +5,7 @@ namespace game
 {
     public class BallisticSpawnerUnit : BaseUnit {
 		
-		protected Vector _targetPos2 = new Vector();
+		protected Vector _aimPos = new Vector();
 		
 		public BallisticSpawnerUnit() {
 			
@@ -44,12 +44,12 @@ namespace game
 			_view.OnAttack(_rotation, _turretRotation, 0, 0);
 			_lastAttackFrame = GameLogic.Frame;
 			
-			// A miss scatters each axis separately. _targetPos2 keeps this aim point until the
+			// A miss scatters each axis separately. _aimPos keeps this aim point until the
 			// shell is created.
 			if(GetAccuracy()) {
-				_targetPos2.Set(_targetPos);
+				_aimPos.Set(_targetPos);
 			} else {
-				_targetPos2.Set(ApplyScatter(_targetPos._x), ApplyScatter(_targetPos._y));
+				_aimPos.Set(ApplyScatter(_targetPos._x), ApplyScatter(_targetPos._y));
 			}
 			
 			_lastAttackFrame = GameLogic.Frame;
@@ -67,11 +67,11 @@ namespace game
 			
 			// If the target is nearer than the fire position, the shell explodes on its first move
 			// instead of flying.
-			bool immediate = _firePosDistance > _pos.Distance(_targetPos2);
+			bool immediate = _firePosDistance > _pos.Distance(_aimPos);
 			// Ownership of the pooled props passes to the shell, which releases them in its
 			// DestroyUnit. Mortars fly the full arc and all others the half arc.
 			BallisticProps prop = Pool<BallisticProps>.Instantiate();
-			prop.Init(_props._deploy, _damage, _props._muzzleVelocity, _props._radius, _props._firePosHeight, _targetPos2, immediate, _props._uid == UID.U_Mortar ? BALLISTIC_ANGLE.FULL : BALLISTIC_ANGLE.HALF);
+			prop.Init(_props._deploy, _damage, _props._muzzleVelocity, _props._radius, _props._firePosHeight, _aimPos, immediate, _props._uid == UID.U_Mortar ? BALLISTIC_ANGLE.FULL : BALLISTIC_ANGLE.HALF);
 	
 			GameLogic.EnqueueCreateUnit(_props._deploy, _side, prop, _firePos);
 			

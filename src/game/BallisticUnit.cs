@@ -7,8 +7,8 @@ namespace game
 		
 		private const int SOUND_START_FRAME = 50;
 		
-		private int _m;
-		private int _cur;
+		private int _halfDist;
+		private int _flown;
 		private int _lifeFrame;
 		
 		private bool _immediate;
@@ -42,10 +42,10 @@ namespace game
 			_forward = Vector.CreateByRotation(_rotation, _props._speed);
 			int dist = _pos.Distance(_dest);
 			// Half the flight distance. Every arc peaks here and returns to the launch altitude at
-			// 2 * _m.
-			_m = dist / 2;
+			// 2 * _halfDist.
+			_halfDist = dist / 2;
 			
-			_cur = 0;
+			_flown = 0;
 			// Ceiling of dist / speed, so 1000 / 300 gives 4 frames. Needs speed > 0.
 			_lifeFrame = (dist / _props._speed) + (dist % _props._speed == 0 ? 0 : 1);
 
@@ -78,7 +78,7 @@ namespace game
 			}
 			
 			// The shell steps _lifeFrame - 1 times and snaps to _dest on the last frame. The arc
-			// below is reached only when dist > speed, so _m is at least 1.
+			// below is reached only when dist > speed, so _halfDist is at least 1.
 			--_lifeFrame;
 			if(_lifeFrame <= 0) {
 				Explode();
@@ -86,16 +86,16 @@ namespace game
 			} 
 			
 			_pos.Add(_forward);
-			_cur += _props._speed;
+			_flown += _props._speed;
 
-            // These are parabolas in _cur with peaks at _cur = _m of _m / 4, _m / 2 and _m. For
-            // example, _m = 500 gives 125, 250 and 500.
+            // These are parabolas in _flown with peaks at _flown = _halfDist of _halfDist / 4,
+            // _halfDist / 2 and _halfDist. For example, _halfDist = 500 gives 125, 250 and 500.
             if (_angle == BALLISTIC_ANGLE.QUARTER) {
-                _view.OnMove(_pos, _altitude + (_cur / 2 - _cur * _cur / (4 * _m)));
+                _view.OnMove(_pos, _altitude + (_flown / 2 - _flown * _flown / (4 * _halfDist)));
             } else if(_angle == BALLISTIC_ANGLE.HALF) {
-                _view.OnMove(_pos, _altitude + (_cur - _cur * _cur / (2 * _m)));
+                _view.OnMove(_pos, _altitude + (_flown - _flown * _flown / (2 * _halfDist)));
             } else {
-                _view.OnMove(_pos, _altitude + (2 * _cur - _cur * _cur / _m));
+                _view.OnMove(_pos, _altitude + (2 * _flown - _flown * _flown / _halfDist));
             }
         }
         
