@@ -56,7 +56,7 @@ public class LobbyManager : SceneSingleton<LobbyManager>
 
         // 선택된 유닛 없음.
         game.UID uid = SceneSingleton<LobbyUI>.Instance.Selected;
-        if (uid == 0)
+        if (uid == game.UID.None)
         {
             return;
         }

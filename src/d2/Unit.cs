@@ -204,15 +204,15 @@ namespace d2
 						
 						if(Math.Abs(height) > Math.Abs(width)) {
 							if(height > 0) {
-								direction |= 1 << 1; // UP
+								direction |= DIRECTION.UP;
 							} else {
-								direction |= 1 << 0; // DOWN
+								direction |= DIRECTION.DOWN;
 							}
 						} else {
 							if(width > 0) {
-								direction |= 1 << 2; // RIGHT
+								direction |= DIRECTION.RIGHT;
 							} else {
-								direction |= 1 << 3; // LEFT
+								direction |= DIRECTION.LEFT;
 							}
 						}
 
@@ -302,24 +302,24 @@ namespace d2
 							_pos._y = System.Math.Max(unit._pos._y + _height / 2 + unit._height / 2, _pos._y);
 							// A blocker goes into _collided only when the rotation flag has the
 							// bit of the side being resolved.
-							if((direction & 2) != 0) {
+							if((direction & DIRECTION.UP) != 0) {
 								_collided.Add(unit);
 							}
 						} else { // DOWN
 							_pos._y = System.Math.Min(unit._pos._y - _height / 2 - unit._height / 2, _pos._y);
-							if((direction & 1) != 0) {
+							if((direction & DIRECTION.DOWN) != 0) {
 								_collided.Add(unit);
 							}
 						}
 					} else {
 						if(width > 0) { // RIGHT
 							_pos._x = System.Math.Max(unit._pos._x + _width / 2 + unit._width / 2, _pos._x);
-							if((direction & 4) != 0) {
+							if((direction & DIRECTION.RIGHT) != 0) {
 								_collided.Add(unit);
 							}
 						} else { // LEFT
 							_pos._x = System.Math.Min(unit._pos._x - _width / 2 - unit._width / 2, _pos._x);
-							if((direction & 8) != 0) {
+							if((direction & DIRECTION.LEFT) != 0) {
 								_collided.Add(unit);
 							}
 						}
